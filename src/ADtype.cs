@@ -1,5 +1,5 @@
 /// <summary>
-/// Ad types with explicit values from one to four; none equals zero.
+/// Ad types: Banner to Movie hold explicit values from one to four, the others follow; none equals zero.
 /// </summary>
 public enum ADtype
 {
@@ -7,5 +7,9 @@ public enum ADtype
 	GameOver = 0x2,
 	Pause = 0x3,
 	Movie = 0x4,  //视频
+	Main,
+	Again,
+	diejia,
+	Buy_Character,
 
 }

@@ -1,9 +1,5 @@
 using UnityEngine;
 
-public enum ADtype
-{
-    Main, Pause, Again, diejia, Buy_Character
-}
 public class AdvertMgr
 {
     public static void showAdvertisement(ADtype adtype)

@@ -149,7 +149,7 @@ public class MainWindow : UIWindow
 
     public void BtnHandlerShop()
     {
-
+        UIMount.Instance.MountDlg(DlgId.ShopDlg);
     }
     #endregion
 

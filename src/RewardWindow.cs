@@ -1,5 +1,4 @@
 using UnityEngine;
-using HighlightingSystem;
 using UnityEngine.UI;
 public class RewardWindow : UIWindow
 {

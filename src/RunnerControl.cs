@@ -290,6 +290,10 @@ public class RunnerControl : MonoBehaviour
 
     public void RunnerTranslateSnake(Action cb)
     {
+        if (listProps == null)
+        {
+            listProps = new Queue<GameObject>();
+        }
         foreach (GameObject go in listProps)
         {
             go.transform.SetParent(null);

@@ -125,6 +125,7 @@ public class SelectWindow : UIWindow
         }
         _items[index+1].OnShow();
         _curItem = _items[index+1];
+        RoadMgr.Instance.curLevel = index + 1;
     }
     public override void OnHide()
     {
@@ -151,5 +152,6 @@ public class SelectWindow : UIWindow
     }
     public void BtnHandlerShop()
     {
+        UIMount.Instance.MountDlg(DlgId.ShopDlg);
     }
 }

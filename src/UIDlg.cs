@@ -26,6 +26,10 @@ public class UIDlg : MonoBehaviour
             
             anim.SetTrigger("Show");
         }
+        else
+        {
+            showComplete = true;
+        }
     }
 
     public virtual void OnHide()

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+public class LevelInfo
+{
+    //表里的
+    public int Index;
+    public string Name;
+    public float PassTime;
+    //本次成绩
+    public float Time;
+    public int Star;
+    public int CollectNum;
+    public List<ItemColor> collectColors = new List<ItemColor>();
+    //保存在内存里
+    public bool Pass;
+    public float ShortestTime = float.MaxValue;
+}

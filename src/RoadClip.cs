@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RoadClip : MonoBehaviour
+{
+    public RoadType roadType;
+    public bool moveEnable;
+}

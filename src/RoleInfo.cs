@@ -1,0 +1,6 @@
+public class RoleInfo
+{
+    public int Index;
+    public string Name;
+    public string Prefabname;
+}

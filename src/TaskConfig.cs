@@ -1,0 +1,6 @@
+public class TaskConfig
+{
+    public class TaskInfo
+    {
+    }
+}

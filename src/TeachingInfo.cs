@@ -1,0 +1,5 @@
+public class TeachingInfo
+{
+    public int Index;
+    public string Text;
+}
