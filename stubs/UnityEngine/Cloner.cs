@@ -20,6 +20,7 @@ namespace UnityEngine
                 throw new ArgumentException("Instantiate takes a GameObject or a Component");
             var map = new Dictionary<Object, Object>();
             GameObject copy = CopyTree(source, null, map);
+            copy.name = source.name + "(Clone)";
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToList())
                 CopyFields(pair.Key, pair.Value, map);
             foreach (var pair in map.Where(p => p.Key is Behaviour).ToList())

@@ -73,11 +73,6 @@ namespace UnityEngine
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public Texture mainTexture;
 
-        public Material(string name)
-        {
-            this.name = name;
-        }
-
         public void SetColor(string property, Color color)
         {
             colors[property] = color;
