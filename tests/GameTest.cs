@@ -2,8 +2,10 @@
 // the start's typed commands.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -73,7 +75,22 @@ public abstract class GameTest
             PlayerLoop.Step();
     }
 
-    /// <summary>From the main window through the select window into level 1.</summary>
+    /// <summary>Plays as a player would: switches to the colour of the next prop and jumps the gap.</summary>
+    protected static void Drive(float x)
+    {
+        for (int i = 0; i < 1200 && Runner.position.x < x && GameControl.Instance.isPlaying; i++)
+        {
+            BaseProp next = Object.FindObjectsOfType<BaseProp>().Where(p => p.type == PropType.Eat && p.GetComponent<BoxCollider>() != null && p.transform.position.x > Runner.position.x)
+                .OrderBy(p => p.transform.position.x).FirstOrDefault();
+            if (next != null && next.color != RunnerControl.Instance.runnerColor)
+                Do("click GameWindow ChangeSnake");
+            if (Runner.position.x > 37 && RunnerControl.Instance.SM.CurrentState is RunState)
+                Do("click GameWindow JumpBtn", "wait 0.1", "click GameWindow JumpEnd");
+            PlayerLoop.Step();
+        }
+    }
+
+    /// <summary>From the main window through the select window into the level of that page.</summary>
     protected static void PlayLevel(int page = 0)
     {
         Do("wait 0.1", "click GiftBag Close", "click MainWindow BtnHanderPlay", "click PageView pageTo " + page, "click GameControl PlayGame", "wait 0.1");
