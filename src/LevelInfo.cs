@@ -13,5 +13,6 @@ public class LevelInfo
     public List<ItemColor> collectColors = new List<ItemColor>();
     //保存在内存里
     public bool Pass;
-    public float ShortestTime = float.MaxValue;
+    //还没有纪录: 9:59.999
+    public float ShortestTime = 599.999f;
 }

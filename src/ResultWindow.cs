@@ -104,6 +104,7 @@ public class ResultWindow : UIWindow
     {
         //重新读关卡数据
         Reward.SetActive(false);
+        newRecordObj.SetActive(false);
         LevelInfo info = ConfigList.Instance.levelConfig.GetInfo(RoadMgr.Instance.curLevel + 1);
         int curStarNum = info.Star;
         

@@ -84,7 +84,7 @@ public abstract class GameTest
                 .OrderBy(p => p.transform.position.x).FirstOrDefault();
             if (next != null && next.color != RunnerControl.Instance.runnerColor)
                 Do("click GameWindow ChangeSnake");
-            if (Runner.position.x > 37 && RunnerControl.Instance.SM.CurrentState is RunState)
+            if (Runner.position.x > 37 && Runner.position.x < 40 && RunnerControl.Instance.SM.CurrentState is RunState)
                 Do("click GameWindow JumpBtn", "wait 0.1", "click GameWindow JumpEnd");
             PlayerLoop.Step();
         }
