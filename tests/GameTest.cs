@@ -28,13 +28,22 @@ public abstract class GameTest
     /// <summary>Runs the commands and returns what they printed.</summary>
     protected static string Do(params string[] lines)
     {
+        return Log(() =>
+        {
+            foreach (string line in lines)
+                Commands.Run(line);
+        });
+    }
+
+    /// <summary>What the action printed.</summary>
+    protected static string Log(Action action)
+    {
         TextWriter console = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
         try
         {
-            foreach (string line in lines)
-                Commands.Run(line);
+            action();
         }
         finally
         {
