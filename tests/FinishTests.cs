@@ -55,6 +55,7 @@ public class FinishTests : GameTest
         Do("wait 3");
         Assert.True(Shown("RewardWindow"));
         Assert.Equal(10, GameConfig.Instance.rewardTime);
+        Assert.Equal(2, ConfigList.Instance.levelConfig.GetInfo(2).Star);
     }
 
     [Fact]
