@@ -94,5 +94,10 @@ public class FinishTests : GameTest
         Do("click ResultWindow AgainGame");
         Assert.True(Shown("GameWindow"));
         Assert.Equal(20, Energy);
+
+        PlayerPrefs.SetInt("TiLi", 0);
+        Drive(200);
+        Do("wait 40", "click ResultWindow AgainGame");
+        Assert.True(Shown("SelectWindow"));
     }
 }

@@ -153,6 +153,13 @@ public class LevelTests : GameTest
         RunTo(40);
         Do("wait 1.1");
         Assert.True(Shown("Reward"));
+
+        PlayerPrefs.SetInt("DayTimeNum", 6);
+        Do("click Reward MainWindow", "click MainWindow BtnHanderPlay", "click PageView pageTo 1", "click GameControl PlayGame");
+        RunTo(40);
+        Do("wait 1.1");
+        Assert.True(Shown("MainWindow"));
+        Assert.False(Shown("Reward"));
     }
 
     [Fact]
