@@ -9,13 +9,20 @@ using Object = UnityEngine.Object;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     protected GameTest()
     {
         PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
         PlayerPrefs.DeleteAll();
         Restart();
+    }
+
+    /// <summary>No script threw.</summary>
+    public void Dispose()
+    {
+        File.Delete(PlayerPrefs.FilePath);
+        Xunit.Assert.Empty(PlayerLoop.Errors);
     }
 
     /// <summary>Builds the scene anew on the same PlayerPrefs, as starting the game again does.</summary>

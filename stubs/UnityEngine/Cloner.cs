@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        public static Object Clone(Object original, Transform parent)
+        public static Object Clone(Object original)
         {
             GameObject source = original is Component c ? c.gameObject : original as GameObject;
             if (source == null)
@@ -25,8 +25,6 @@ namespace UnityEngine
                 CopyFields(pair.Key, pair.Value, map);
             foreach (var pair in map.Where(p => p.Key is Behaviour).ToList())
                 ((Behaviour)pair.Value).isEnabled = ((Behaviour)pair.Key).isEnabled;
-            if (parent != null)
-                copy.transform.SetParent(parent, false);
             if (copy.activeInHierarchy)
                 PlayerLoop.Activate(copy, true);
             return map[original];

@@ -72,21 +72,16 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent);
+            return (T)Cloner.Clone(original);
         }
 
         public static Object Instantiate(Object original)
         {
-            return Cloner.Clone(original, null);
+            return Cloner.Clone(original);
         }
 
         /// <summary>Destroys the object at the end of the frame.</summary>
-        public static void Destroy(Object obj, float t = 0)
+        public static void Destroy(Object obj)
         {
             if (obj)
                 PlayerLoop.toDestroy.Add(obj);
@@ -145,11 +140,6 @@ namespace UnityEngine
             get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public void SetActive(bool value)
         {
             if (active == value)
@@ -186,11 +176,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return components.OfType<T>().FirstOrDefault();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return components.FirstOrDefault(type.IsInstanceOfType);
         }
 
         /// <summary>Calls the method of that name on every MonoBehaviour of this object.</summary>
@@ -236,11 +221,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
         }
     }
 

@@ -77,11 +77,6 @@ namespace UnityEngine
         {
             colors[property] = color;
         }
-
-        public Color GetColor(string property)
-        {
-            return colors.TryGetValue(property, out Color c) ? c : default;
-        }
     }
 
     public class Renderer : Component

@@ -52,6 +52,7 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             toDestroy.Clear();
+            Errors.Clear();
             Time.Reset();
             Input.Reset();
             Application.quitRequested = false;
@@ -245,7 +246,7 @@ namespace UnityEngine
             Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
         }
 
-        /// <summary>The exceptions scripts have thrown since the start.</summary>
+        /// <summary>The exceptions scripts have thrown since the start or the last Reset.</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
     }
 
@@ -254,7 +255,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
@@ -265,12 +265,11 @@ namespace UnityEngine
             unscaledDeltaTime = PlayerLoop.FrameTime;
             deltaTime = PlayerLoop.FrameTime * timeScale;
             time += deltaTime;
-            unscaledTime += unscaledDeltaTime;
         }
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = 0;
+            deltaTime = unscaledDeltaTime = time = 0;
             frameCount = 0;
             timeScale = 1;
             fixedDeltaTime = 0.02f;
@@ -281,7 +280,6 @@ namespace UnityEngine
     {
         Backspace = 8,
         Escape = 27,
-        Space = 32,
         X = 120,
         Menu = 319,
     }
