@@ -1,7 +1,9 @@
 // The start: builds the scene and runs the player loop on typed commands from standard input,
 // until the input ends or the game quits.
 using System;
+using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 public static class Program
 {
@@ -12,6 +14,9 @@ public static class Program
         string line;
         while (!Application.QuitRequested && (line = Console.ReadLine()) != null)
             Commands.Run(line);
+        //退出时和引擎一样: 保存PlayerPrefs, 销毁所有物体
         PlayerPrefs.Save();
+        foreach (GameObject g in PlayerLoop.Objects.Where(o => o.transform.parent == null).ToList())
+            Object.DestroyImmediate(g);
     }
 }
