@@ -39,19 +39,18 @@ public static class Commands
     static void Click(string objectName, string method, string arg)
     {
         GameObject target = GameObject.Find(objectName);
-        MethodInfo m = target == null ? null : target.GetComponent<MonoBehaviour>() == null ? null
-            : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.gameObject == target)
-                .Select(b => b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public)).FirstOrDefault(x => x != null);
-        if (m == null)
+        var found = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.gameObject == target)
+            .Select(b => (owner: b, method: b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public)))
+            .FirstOrDefault(p => p.method != null);
+        if (found.method == null)
         {
             Console.WriteLine("nothing to click: " + objectName + " " + method);
             return;
         }
-        MonoBehaviour owner = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().First(b => b.gameObject == target && m.DeclaringType.IsInstanceOfType(b));
-        object[] args = m.GetParameters().Select(p => Convert.ChangeType(arg, p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        object[] args = found.method.GetParameters().Select(p => Convert.ChangeType(arg, p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
         try
         {
-            m.Invoke(owner, args);
+            found.method.Invoke(found.owner, args);
         }
         catch (TargetInvocationException e)
         {

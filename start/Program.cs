@@ -13,7 +13,16 @@ public static class Program
         Scene.Build();
         string line;
         while (!Application.QuitRequested && (line = Console.ReadLine()) != null)
-            Commands.Run(line);
+        {
+            try
+            {
+                Commands.Run(line);
+            }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine("bad command: " + line);
+            }
+        }
         //退出时和引擎一样: 保存PlayerPrefs, 销毁所有物体
         PlayerPrefs.Save();
         foreach (GameObject g in PlayerLoop.Objects.Where(o => o.transform.parent == null).ToList())
