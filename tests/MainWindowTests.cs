@@ -86,6 +86,13 @@ public class MainWindowTests : GameTest
         Do("click SetDlg MusicSettingChange true", "wait 0.1");
         Assert.True(UIMount.Instance.MainSound_AS.enabled);
 
+        PlayerPrefs.Save();
+        Restart();
+        Do("wait 0.1", "click GiftBag Close", "click MainWindow BtnHandlerSet");
+        Assert.True(Shown("UIMount/SetDlg/soundToggle/Off"));
+        Assert.False(Shown("UIMount/SetDlg/soundToggle/On"));
+        Assert.True(Shown("UIMount/SetDlg/musicToggle/On"));
+
         Assert.Contains("About/AboutText", Do("click SetDlg BtnAboutClick", "show"));
         Assert.DoesNotContain("About/AboutText", Do("click SetDlg AboutHide", "show"));
         Assert.Contains("Help/HelpText", Do("click SetDlg BtnHelpClick", "show"));

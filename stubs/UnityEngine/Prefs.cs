@@ -11,7 +11,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, object> values;
-        static string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity-standin", "PlayerPrefs.txt");
+        static string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity-standin", "PlayerPrefs.txt");
 
         public static string FilePath
         {

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UI and event system (UnityEngine.UI, UnityEngine.EventSystems,
 // UnityEngine.Events): the components hold what the game sets; nothing is drawn.
 using UnityEngine.EventSystems;
+using UnityEngine.Events;
 
 namespace UnityEngine.EventSystems
 {
@@ -32,6 +33,23 @@ namespace UnityEngine.EventSystems
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent<T0>
+    {
+        UnityAction<T0> listeners;
+
+        public void AddListener(UnityAction<T0> call)
+        {
+            listeners += call;
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            listeners?.Invoke(arg0);
+        }
+    }
 }
 
 namespace UnityEngine.UI
@@ -59,6 +77,24 @@ namespace UnityEngine.UI
 
     public class Toggle : UIBehaviour
     {
-        public bool isOn = true;
+        public class ToggleEvent : UnityEvent<bool>
+        {
+        }
+
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        bool on = true;
+
+        /// <summary>Setting another value calls the onValueChanged listeners.</summary>
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (on == value)
+                    return;
+                on = value;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 }
