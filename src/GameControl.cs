@@ -62,6 +62,7 @@ public class GameControl : MonoBehaviour
         info.CollectNum = 0;
         info.collectColors.Clear();
         isPlaying = true;
+        Time.timeScale = 1;
         CameraFollow.Instance.ChangeMode(CameraMode.Normal);
         Debug.Log("LevelStart " + RoadMgr.Instance.curLevel);
     }

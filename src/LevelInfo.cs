@@ -11,7 +11,7 @@ public class LevelInfo
     public int Star;
     public int CollectNum;
     public List<ItemColor> collectColors = new List<ItemColor>();
-    //保存在内存里
+    //是否通过: 载入时按存下的星星, 过关时设置
     public bool Pass;
     //还没有纪录: 9:59.999
     public float ShortestTime = 599.999f;

@@ -259,8 +259,7 @@ public class MainWindow : UIWindow
     #region 控制显示角色的名字 价格
     public void ShowPlayerInfo()
     {
-        ConfigList.Instance.RoleConfig.GetInfo(PlayerId);
-        PlayerName.text = "龙宝宝";
+        PlayerName.text = ConfigList.Instance.RoleConfig.GetInfo(PlayerId).Name;
 
     }
     #endregion

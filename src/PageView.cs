@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// 关卡翻页, 第p页显示第p+1张卡片
+/// 关卡翻页, 第p页显示第p+1张卡片, 首尾两张(起点, 终点)不能选
 /// </summary>
 public class PageView : MonoBehaviour
 {
@@ -17,7 +17,7 @@ public class PageView : MonoBehaviour
 
     public void pageTo(int index)
     {
-        curPage = Math.Max(0, Math.Min(index, count - 2));
+        curPage = Math.Max(0, Math.Min(index, count - 3));
         Debug.Log("pageTo " + curPage);
         OnPageChanged(curPage);
     }

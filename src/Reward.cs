@@ -192,6 +192,7 @@ public class Reward : UIDlg {
         TiLiNum2 = PhysicalInfo.Number;
         MainComing = mMainComing;
         NowSecond2 = PlayerPrefs.GetInt("NowSecond", 0);
+        NowSecond = NowSecond2;
         JiaoDu = 360f / Time1 * NowSecond2;
         Debug.LogError("初始角度.." + JiaoDu);
         TimeTiao.transform.localEulerAngles = new Vector3(0, 0, -JiaoDu);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// 关卡表: Index Name PassTime
@@ -16,6 +17,8 @@ public class levelConfig : IConfig
             info.Index = int.Parse(row[0]);
             info.Name = row[1];
             info.PassTime = float.Parse(row[2]);
+            //存过星星的关卡已通过, 见 ResultWindow
+            info.Pass = PlayerPrefs.GetInt("mLeveName" + (info.Index - 1), 0) > 0;
             infos.Add(info);
         }
     }

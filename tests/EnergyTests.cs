@@ -56,6 +56,10 @@ public class EnergyTests : GameTest
         Assert.Contains("UIMount/Tishi/Info: 2能量", Do("wait 0.2", "show"));
         Assert.Equal(2, Energy);
         Assert.Equal(0, PlayerPrefs.GetInt("NowSecond"));
+
+        PlayerPrefs.SetInt("TiLi", 0);
+        Do("click Tishi Close", "click SelectWindow BtnHandlerReturnHome", "click MainWindow BtnHanderPlay", "click Reward MainWindow");
+        Assert.Equal(0, PlayerPrefs.GetInt("NowSecond"));
     }
 
     [Fact]

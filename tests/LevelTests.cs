@@ -14,6 +14,7 @@ public class LevelTests : GameTest
     public void SelectShowsTwelveCardsWithStarsAndLocksAndPages()
     {
         PlayerPrefs.SetInt("mLeveName1", 2);
+        Restart();
         Do("wait 0.1", "click GiftBag Close", "click MainWindow BtnHanderPlay");
         LevelItem[] cards = Object.FindObjectsOfType<LevelItem>();
         Assert.Equal(12, cards.Length);
@@ -22,6 +23,8 @@ public class LevelTests : GameTest
         Assert.Equal("第1关 初次起跑", Child(cards[1], "LevelIndex").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal(2, cards[1].StarItem.Count(s => s.activeSelf));
         Assert.False(Child(cards[1], "Lock").activeSelf);
+        Assert.True(Child(cards[1], "Hook").activeSelf);
+        Assert.False(Child(cards[2], "Hook").activeSelf);
         Assert.False(Child(cards[2], "Lock").activeSelf);
         Assert.True(Child(cards[3], "Lock").activeSelf);
         Assert.True(Child(cards[1], "PlayerBtn").activeSelf);
@@ -32,7 +35,7 @@ public class LevelTests : GameTest
         Assert.True(Child(cards[4], "PlayerBtn").activeSelf);
         Assert.False(Child(cards[1], "PlayerBtn").activeSelf);
         Do("click PageView pageTo 20");
-        Assert.Equal(11, RoadMgr.Instance.curLevel);
+        Assert.Equal(10, RoadMgr.Instance.curLevel);
         Assert.Contains("UIMount/SelectWindow/TiLiNumber: 20", Do("wait 0.1", "show"));
 
         Do("click SelectWindow BtnHandlerReturnHome");
@@ -183,6 +186,12 @@ public class LevelTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Drive(75);
         Assert.Equal(0.5f, Time.timeScale);
+        Do("click GameWindow ChangeSnake");
+        RunTo(90);
+        Assert.IsType<DieState>(RunnerControl.Instance.SM.CurrentState);
+        Do("wait 2.1");
+        Assert.True(GameControl.Instance.isPlaying);
+        Assert.Equal(1, Time.timeScale);
         Drive(101);
         Assert.Equal(1, Time.timeScale);
     }

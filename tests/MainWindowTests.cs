@@ -29,7 +29,7 @@ public class MainWindowTests : GameTest
     [Fact]
     public void ChoosingACharacterPlaysOnlyWhenOwned()
     {
-        Do("wait 0.1", "click GiftBag Close", "click Player0 ShowPlayerOnClick", "wait 0.1");
+        Assert.Contains("MainWindow/PlayerName: 小方块", Do("wait 0.1", "click GiftBag Close", "click Player0 ShowPlayerOnClick", "wait 0.1", "show"));
         Assert.Equal(0, MainWindow.Instance.PlayerId);
         Assert.Equal(new Vector3(100, 100, 100), Find("Role0").transform.localScale);
         Assert.Equal(new Vector3(60, 60, 60), Find("Model").transform.GetChild(2).localScale);
