@@ -59,7 +59,7 @@ public class SnakeHead : MonoBehaviour
         if (!isRewardEnd)
         {
             transform.position += MoveDir.normalized * Time.deltaTime * GameConfig.Instance.rewardSpeed;
-            transform.rotation = Quaternion.Euler(0, Vector3.Angle(MoveDir, Vector3.right) + 45, 0);
+            transform.rotation = Quaternion.Euler(0, Vector3.SignedAngle(Vector3.right, MoveDir, Vector3.up) + 45, 0);
             if (transform.localPosition.z >= 60)
             {
                 MoveDir = Vector3.right;

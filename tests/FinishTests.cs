@@ -34,9 +34,13 @@ public class FinishTests : GameTest
         float z = SnakeHead.Instance.transform.localPosition.z;
         Do("click RewardWindow MoveUp", "wait 1");
         Assert.True(SnakeHead.Instance.transform.localPosition.z > z + 5);
+        Assert.Equal(0, SnakeHead.Instance.transform.eulerAngles.y, 3);
+        Assert.All(Object.FindObjectsOfType<SnakeBody>().Where(b => b.laseBody != null), b => Assert.True(b.transform.eulerAngles.y < 45));
         z = SnakeHead.Instance.transform.localPosition.z;
         Do("click RewardWindow MoveDown", "wait 1");
         Assert.True(SnakeHead.Instance.transform.localPosition.z < z - 5);
+        Assert.Equal(90, SnakeHead.Instance.transform.eulerAngles.y, 3);
+        Assert.All(Object.FindObjectsOfType<SnakeBody>().Where(b => b.laseBody != null), b => Assert.True(b.transform.eulerAngles.y > 45));
 
         Do("wait 29");
         Assert.True(Shown("ResultWindow"));

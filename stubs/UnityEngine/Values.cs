@@ -104,6 +104,13 @@ namespace UnityEngine
             return (float)(Math.Acos(cos) * 180 / Math.PI);
         }
 
+        /// <summary>Angle, with the sign of Dot(axis, Cross(from, to)), as Unity's.</summary>
+        public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
+        {
+            Vector3 cross = new Vector3(from.y * to.z - from.z * to.y, from.z * to.x - from.x * to.z, from.x * to.y - from.y * to.x);
+            return cross.x * axis.x + cross.y * axis.y + cross.z * axis.z < 0 ? -Angle(from, to) : Angle(from, to);
+        }
+
         public override string ToString()
         {
             return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
