@@ -10,7 +10,7 @@ public class Reward : UIDlg {
     public List<Text> TimeRight;
     private float Time1;
     private int TiLiNum2;
-    private int Second = 0;
+    private double Second = 0;
     private int Second2 = 0;
     public bool zhuan = false;
     private bool reward = false;
@@ -74,12 +74,12 @@ public class Reward : UIDlg {
     void Update() {
         if (zhuan && Time.timeScale != 0)
         {
-            Second += 1;
-            if (Second % 60 == 0)
+            Second += Time.unscaledDeltaTime;
+            if (Second >= 1)
             {
                 Second2 += 1;
                 NowSecond = Second2 + NowSecond2;
-                Second = 0;
+                Second -= 1;
                 if (Second2 == Time1 - NowSecond2)
                 {
                     reward = true;

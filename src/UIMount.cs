@@ -45,7 +45,7 @@ public class UIMount : MonoBehaviour
 
     private int TiLiNum2;
 
-    int Second = 0;
+    double Second = 0;
 
     bool reward = false;
 
@@ -160,12 +160,12 @@ public class UIMount : MonoBehaviour
             {
                 if (TimeNum <= 5)
                 {
-                    Second++;
+                    Second += Time.unscaledDeltaTime;
 
-                    if (Second % 60 == 0)
+                    if (Second >= 1)
                     {
                         Second2++;
-                        Second = 0;
+                        Second -= 1;
                         PlayerPrefs.SetInt("NowSecond", Second2 + NowSecond2);
                         PlayerPrefs.Save();
 

@@ -16,7 +16,7 @@ public static class Commands
         switch (words[0])
         {
             case "wait":
-                for (int i = (int)Math.Round(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) * 60); i > 0 && !Application.QuitRequested; i--)
+                for (int i = (int)Math.Round(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) / PlayerLoop.FrameTime); i > 0 && !Application.QuitRequested; i--)
                     PlayerLoop.Step();
                 break;
             case "click":

@@ -47,6 +47,7 @@ public class EnergyTests : GameTest
     [Fact]
     public void ClosingWithoutEnergyCountsOnInTheBackground()
     {
+        Application.targetFrameRate = 30;
         OpenWheel();
         Do("wait 5", "click Reward MainWindow");
         Assert.False(Shown("Reward"));

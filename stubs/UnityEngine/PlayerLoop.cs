@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop: the object lifecycle (Awake, OnEnable, Start,
 // FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy), coroutines, Invoke and the end-of-frame
-// Destroy, at 60 frames a second of game time. Step, Reset and Report are the stand-in's own
-// hooks for the start and the tests; Unity has no API for them.
+// Destroy, at 60 frames a second (or Application.targetFrameRate). Step, Reset and Report are the
+// stand-in's own hooks for the start and the tests; Unity has no API for them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +12,11 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        public const float FrameTime = 1f / 60;
+        /// <summary>One frame: Application.targetFrameRate's, else 60 a second.</summary>
+        public static float FrameTime
+        {
+            get { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60); }
+        }
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -56,6 +60,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Application.quitRequested = false;
+            Application.targetFrameRate = -1;
         }
 
         /// <summary>Runs one frame.</summary>
@@ -317,6 +322,8 @@ namespace UnityEngine
     public static class Application
     {
         internal static bool quitRequested;
+        /// <summary>Frames a second; -1, the device's own, is 60 here.</summary>
+        public static int targetFrameRate = -1;
 
         /// <summary>The stand-in's own: true once Quit was called.</summary>
         public static bool QuitRequested
