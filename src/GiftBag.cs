@@ -137,6 +137,7 @@ public class GiftBag : UIDlg
                 Debug.LogError("555..." + TiliNumber);
                 if (TiliNumber > 0)
                 {
+                    Time.timeScale = 1;
                     TiliNumber--;
                     GameData.Instance.SetInt("TiLi", TiliNumber);
                     GameData.Instance.Save();

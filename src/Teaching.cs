@@ -49,6 +49,7 @@ public class Teaching : MonoBehaviour {
             {
                 Text.color = new Color(1, 1, 1, 1);
                 ChangeColor = false;
+                time = 0;
             }
         }
         if (RoadMgr.Instance.curLevel == 1)
