@@ -19,13 +19,13 @@ public class Arc : MonoBehaviour
 
 	private GameObject Point;
 	private float time = 3;
-    private float Time2=0;
+    private float stepCount=0;
     private float dTime = 0;
     private Vector3 speed = Vector3.zero;
 	private Vector3 Gravity = Vector3.zero;
 	private float distance = 1;
 	private float fixedDeltaTime = 0.02f;
-    private float Time3 = 0;
+    private float pointCount = 0;
     private void OnEnable()
 	{
 		StartPoint.gameObject.SetActive(false);
@@ -82,24 +82,24 @@ public class Arc : MonoBehaviour
 	private void ObjMove()
 	{
 		Vector3 vector = Vector3.zero;
-        Time3 = 0;
+        pointCount = 0;
 		while (distance >= 1)
 		{
             Gravity.y = Time * (dTime += fixedDeltaTime);
 			Move.transform.Translate(speed * fixedDeltaTime);
 			Move.transform.Translate(Gravity * fixedDeltaTime);
 
-            Time2++;
-            if (Time2 % Num == 0)
+            stepCount++;
+            if (stepCount % Num == 0)
 			{
-                Time3++;
-                if(Time3 >= 40)
+                pointCount++;
+                if(pointCount >= 40)
                 {
                     return;
                 }
                 GameObject go = Instantiate(prefab);
 				go.transform.position = Move.transform.position;
-				Time2 = 0;
+				stepCount = 0;
 				go.transform.parent = Point.transform;
                 vector = go.transform.position;
 			}

@@ -132,16 +132,16 @@ public class GameWindow : UIWindow
             initTask = true;
         }
 
-        int twoCount = GameData.Instance.GetInt("TiLi", 0).ToString().Length;
-        if (twoCount == 4)
+        int length = GameData.Instance.GetInt("TiLi", 0).ToString().Length;
+        if (length == 4)
         {
             TiLiNumber.fontSize = 25;
         }
-        else if (twoCount == 5)
+        else if (length == 5)
         {
             TiLiNumber.fontSize = 20;
         }
-        else if (twoCount == 6)
+        else if (length == 6)
         {
             TiLiNumber.fontSize = 16;
         }

@@ -167,83 +167,83 @@ public class GiftBag : UIDlg
 
     private void SDKBuy(bool success, string ssid, string pbid)
     {
-        int s = int.Parse(PayCode);
-        int i = 0;
-        int Number = 0;
-        if(s == 1)
+        int giftId = int.Parse(PayCode);
+        int rewardTiLi = 0;
+        int shopIndex = 0;
+        if(giftId == 1)
         {
-             Number = 1;
+             shopIndex = 1;
         }
-        if (s == 2)
+        if (giftId == 2)
         {
-            Number = 5;
+            shopIndex = 5;
         }
-        if (s == 3)
+        if (giftId == 3)
         {
-            Number = 2;
+            shopIndex = 2;
         }
-        if (s == 4)
+        if (giftId == 4)
         {
-            Number = 3;
+            shopIndex = 3;
         }
-        if (s == 5)
+        if (giftId == 5)
         {
-            Number = 4;
+            shopIndex = 4;
         }
-        if(s == 6)
+        if(giftId == 6)
         {
-            Number = 6;
+            shopIndex = 6;
         }
-        Debug.LogError("Number2....."+ Number);
-        ShopItemInfo info = ConfigList.Instance.ShopItemConfig.GetInfo(Number);
+        Debug.LogError("Number2....."+ shopIndex);
+        ShopItemInfo info = ConfigList.Instance.ShopItemConfig.GetInfo(shopIndex);
         if (success)
         {
             UIMount.Instance.MountDlg(DlgId.Tishi);
-            if (s == 1 || s==3 || s==4 || s ==5 || s==6)
+            if (giftId == 1 || giftId==3 || giftId==4 || giftId ==5 || giftId==6)
             {
-                Debug.LogError("购买成功....."+s);
+                Debug.LogError("购买成功....."+giftId);
                 int TiliNumber = GameData.Instance.GetInt("TiLi", 0);
-                if (s == 1)
+                if (giftId == 1)
                 {
-                    i = 10;
+                    rewardTiLi = 10;
                 }
-                if (s == 3)
+                if (giftId == 3)
                 {
-                    i = 60;
+                    rewardTiLi = 60;
                 }
-                if (s == 4)
+                if (giftId == 4)
                 {
-                    i = 140;
+                    rewardTiLi = 140;
                 }
-                if (s == 5)
+                if (giftId == 5)
                 {
-                    i = 260;
+                    rewardTiLi = 260;
                 }
-                if(s ==6)
+                if(giftId ==6)
                 {
-                    i = 60;
+                    rewardTiLi = 60;
                 }
-                TiliNumber = TiliNumber + i;
+                TiliNumber = TiliNumber + rewardTiLi;
                 GameData.Instance.SetInt("TiLi", TiliNumber);
-                if (s == 1)
+                if (giftId == 1)
                 {
                     GameData.Instance.SetInt("Axxlb", 1);
                 }
-                if(s == 6)
+                if(giftId == 6)
                 {
                     GameData.Instance.SetInt("Tgdbx", 1);
                 }
                 GameData.Instance.Save();
             }
-            else if (s == 2)
+            else if (giftId == 2)
             {
                 for (int m = 1; m < 6; m++)
                 {
                     GameData.Instance.SetBoolPlayer(m);
                 }
-                i = 388;
+                rewardTiLi = 388;
                 int TiliNumber = GameData.Instance.GetInt("TiLi", 0);
-                TiliNumber = TiliNumber + i;
+                TiliNumber = TiliNumber + rewardTiLi;
                 GameData.Instance.SetInt("TiLi", TiliNumber);
                 GameData.Instance.SetInt("Bfdlb", 1);
                 GameData.Instance.Save();

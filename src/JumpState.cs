@@ -62,11 +62,11 @@ public class JumpState : State
 
     public override bool CheckState(State lastState)
     {
-		int num = 2;
+		int maxJumpCount = 2;
 		if(GameData.Instance.GetInt("Tgdbx", 0) == 1)
-			num = 3;
+			maxJumpCount = 3;
 
-		if (jumpCount >= num)
+		if (jumpCount >= maxJumpCount)
             return false;
 
         return true;

@@ -168,16 +168,16 @@ public class MainWindow : UIWindow
                 Camer_Player.depth = 3;
             }
         }
-        int count2 = GameData.Instance.GetInt("TiLi", 0).ToString().Length;
-        if (count2 == 4)
+        int length = GameData.Instance.GetInt("TiLi", 0).ToString().Length;
+        if (length == 4)
         {
             TiLiNumber.fontSize = 25;
         }
-        else if (count2 == 5)
+        else if (length == 5)
         {
             TiLiNumber.fontSize = 20;
         }
-        else if (count2 == 6)
+        else if (length == 6)
         {
             TiLiNumber.fontSize = 16;
         }
@@ -325,10 +325,10 @@ public class MainWindow : UIWindow
             GameData.Instance.SetInt("TiLi", count);
             GameData.Instance.SetInt("Bfdlb", 1);
             UIMount.Instance.MountDlg(DlgId.Tishi);
-            ShopItemInfo temp = ConfigList.Instance.ShopItemConfig.GetInfo(5);
+            ShopItemInfo info = ConfigList.Instance.ShopItemConfig.GetInfo(5);
             if (Tishi.Instance != null)
             {
-                Tishi.Instance.info.text = temp.ItemName;
+                Tishi.Instance.info.text = info.ItemName;
             }
             GameData.Instance.Save();
         }

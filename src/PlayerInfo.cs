@@ -54,7 +54,7 @@ public class PlayerInfo : MonoBehaviour
             }
         }
     }
-    IEnumerator aa()
+    IEnumerator SortLater()
     {
         yield return new WaitForSeconds(0.8f);
         MainWindow.Instance.Paixu(v3);

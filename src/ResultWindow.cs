@@ -140,27 +140,27 @@ public class ResultWindow : UIWindow
 
             }
         }
-        string AchieveLength = "mLeveName" + (info.Index - 1);
-        if (curStarNum > PlayerPrefs.GetInt(AchieveLength, 0))
+        string starKey = "mLeveName" + (info.Index - 1);
+        if (curStarNum > PlayerPrefs.GetInt(starKey, 0))
         {
-            PlayerPrefs.SetInt(AchieveLength, curStarNum);
-            string at = "RewardTiLiLeve_" + (info.Index - 1);
-            if (PlayerPrefs.GetInt(at,0) <= 3)
+            PlayerPrefs.SetInt(starKey, curStarNum);
+            string rewardKey = "RewardTiLiLeve_" + (info.Index - 1);
+            if (PlayerPrefs.GetInt(rewardKey,0) <= 3)
             {
                 Reward.SetActive(true);
-                int i = 1;
+                int rewardTiLi = 1;
 
                 if (curStarNum == 1)
                 {
-                    i = 1;
+                    rewardTiLi = 1;
                 }
                 if (curStarNum == 2)
                 {
-                    i = 2;
+                    rewardTiLi = 2;
                 }
                 if (curStarNum == 3)
                 {
-                    i = 3;
+                    rewardTiLi = 3;
                 }
                 for (int a = 0; a < NengLiang.Count; a++)
                 {
@@ -175,15 +175,15 @@ public class ResultWindow : UIWindow
                 }
 
 
-                RewardNum.text = i.ToString(); 
+                RewardNum.text = rewardTiLi.ToString(); 
                 int TiLi = GameData.Instance.GetInt("TiLi", 0);
-                TiLi += i;
+                TiLi += rewardTiLi;
                 GameData.Instance.SetInt("TiLi", TiLi);
                 GameData.Instance.Save();
-                int J = PlayerPrefs.GetInt(at, 0);
-                J++;
-                PlayerPrefs.SetInt(at, J);
-                Debug.LogError("已经奖励的次数2..." + J);
+                int rewardCount = PlayerPrefs.GetInt(rewardKey, 0);
+                rewardCount++;
+                PlayerPrefs.SetInt(rewardKey, rewardCount);
+                Debug.LogError("已经奖励的次数2..." + rewardCount);
 
 
             }

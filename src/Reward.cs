@@ -95,9 +95,9 @@ public class Reward : UIDlg {
 
         if (reward)
         {
-            int num = PlayerPrefs.GetInt("DayTimeNum", 0);
-            num++;
-            PlayerPrefs.SetInt("DayTimeNum", num);
+            int dayTimeNum = PlayerPrefs.GetInt("DayTimeNum", 0);
+            dayTimeNum++;
+            PlayerPrefs.SetInt("DayTimeNum", dayTimeNum);
             PlayerPrefs.SetInt("NowSecond", 0);
             UIMount.Instance.MountDlg(DlgId.Tishi);
             if (Tishi.Instance != null)

@@ -129,12 +129,12 @@ public class RunnerControl : MonoBehaviour
     {
 		if (!UIMount.Instance.windows [0].gameObject.activeInHierarchy) {
 			if (RoadMgr.Instance.curLevel != 1) {
-				int num = GameData.Instance.GetInt ("TiLi", 0);
-				if (num >= 0) {
+				int TiLi = GameData.Instance.GetInt ("TiLi", 0);
+				if (TiLi >= 0) {
 					if (TimeNum > 0) {
-						if (num > 0) {
-							num--;
-							GameData.Instance.SetInt ("TiLi", num);
+						if (TiLi > 0) {
+							TiLi--;
+							GameData.Instance.SetInt ("TiLi", TiLi);
 							GameData.Instance.Save ();
 							ReStart2 ();
 						} else {
@@ -226,8 +226,8 @@ public class RunnerControl : MonoBehaviour
 	{
 		ResetColor();
 		float x = -1.83f;
-		float y = Model.transform.localPosition.z;
-		Model.transform.localPosition = new Vector3 (x,0.2f,y);
+		float z = Model.transform.localPosition.z;
+		Model.transform.localPosition = new Vector3 (x,0.2f,z);
 		runnerModel.SetActive(true);
 		TimeNum = 0;
 		BackCamera.Instance.gameObject.SetActive(true);

@@ -36,11 +36,11 @@ public class SelectWindow : UIWindow
         }
         else
         {
-            int num = PlayerPrefs.GetInt("DayTimeNum", 0);
-            if (num <= 5)
+            int dayTimeNum = PlayerPrefs.GetInt("DayTimeNum", 0);
+            if (dayTimeNum <= 5)
             {
                 UIMount.Instance.MountDlg(DlgId.Reward);
-                Reward.Instance.Info(num,true);
+                Reward.Instance.Info(dayTimeNum,true);
                 
             }
         }

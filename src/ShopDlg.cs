@@ -15,8 +15,8 @@ public class ShopDlg : UIDlg {
     } 
 
 	private void OnEnable() {
-        int num = ConfigList.Instance.ShopItemConfig.GetCount();
-        for (int a = 0; a < num; a++) {
+        int count = ConfigList.Instance.ShopItemConfig.GetCount();
+        for (int a = 0; a < count; a++) {
             ShopItem[a].InFo(a);
         }
     }

@@ -225,9 +225,9 @@ public class UIMount : MonoBehaviour
         int TodayYear = System.DateTime.Now.Year;
         int TodayMonth = System.DateTime.Now.Month;
         int TodayDay = System.DateTime.Now.Day;
-        string Time = TodayYear.ToString() + TodayMonth.ToString() + TodayDay.ToString();
+        string today = TodayYear.ToString() + TodayMonth.ToString() + TodayDay.ToString();
 
-        if (GameData.Instance.GetTime == Time)
+        if (GameData.Instance.GetTime == today)
         {
             Debug.LogError("同一天......");
         }
@@ -235,7 +235,7 @@ public class UIMount : MonoBehaviour
         {
             Debug.LogError("不同一天......");
 
-            GameData.Instance.SaveTime(Time);
+            GameData.Instance.SaveTime(today);
 
             PlayerPrefs.SetInt("DayTimeNum", 1);
             PlayerPrefs.SetFloat("JiaoDu", 0);

@@ -18,8 +18,8 @@ public class sd : MonoBehaviour {
 
     void AddEnergy()
     {
-        int num = GameData.Instance.GetInt("TiLi", 0);
-        Debug.LogError("能量" + num);
-        GameData.Instance.SetInt("TiLi", num + 1);
+        int TiLi = GameData.Instance.GetInt("TiLi", 0);
+        Debug.LogError("能量" + TiLi);
+        GameData.Instance.SetInt("TiLi", TiLi + 1);
     }
 }
