@@ -81,7 +81,6 @@ public class Arc : MonoBehaviour
 
 	private void ObjMove()
 	{
-		Vector3 vector = Vector3.zero;
         pointCount = 0;
 		while (distance >= 1)
 		{
@@ -101,7 +100,6 @@ public class Arc : MonoBehaviour
 				go.transform.position = Move.transform.position;
 				stepCount = 0;
 				go.transform.parent = Point.transform;
-                vector = go.transform.position;
 			}
 
 			distance = Vector3.Distance(Move.transform.position, EndPoint.position);

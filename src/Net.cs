@@ -45,8 +45,7 @@ public class Net : MonoBehaviour
     private void GiftInfo()
     {
         List<string> infoList = new List<string>();
-        string Info = "NO";
-        Info = PayControl.Instance.GiftInfo();
+        string Info = PayControl.Instance.GiftInfo();
         if (Info == null || Info == "NO")
         {
             Info = "Id:1,GiftId:1;Id:2,GiftId:1-2-3;Id:3,GiftId:1-2-3;Id:4,GiftId:0;Id:5,GiftId:1-2-3";

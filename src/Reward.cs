@@ -27,7 +27,7 @@ public class Reward : UIDlg {
     const string KEY_BEFORTIME = "KEY_BEFORTIME";
     const string KEY_MOVIETIME = "KEY_MOVIETIME";
     const string KEY_FIRSTENTER = "KEY_FIRSTENTER";
-    private static int movieTime = new int();
+    private static int movieTime = 0;
 
     #region Enable, Disable, Start, Awake
     void Awake() {
@@ -41,11 +41,10 @@ public class Reward : UIDlg {
         UIMount.Instance.HaveData = false;
         int TiLi = GameData.Instance.GetInt("TiLi", 0);
         TiLiHave.text = TiLi.ToString();
-        int TiLi2 = GameData.Instance.GetInt("TiLi", 0);
         
         if (!MainComing)
         {
-            if (TiLi2 > 0)
+            if (TiLi > 0)
             {
                 Debug.LogError("换图标2...");
                 Back.sprite = Img1;
@@ -119,11 +118,10 @@ public class Reward : UIDlg {
             TiLiHave.text = TiLi.ToString();
             reward = false;
             PlayerPrefs.Save();
-            int TiLi2 = GameData.Instance.GetInt("TiLi", 0);
             
             if (!MainComing)
             {
-                if (TiLi2 > 0)
+                if (TiLi > 0)
                 {
                     Debug.LogError("换图标2...");
                     Back.sprite = Img1;
@@ -210,13 +208,13 @@ public class Reward : UIDlg {
 
         Time.timeScale = 0;
         PayCode = 2;
-        PayControl.Instance.Pay(PayCode.ToString(), new PayControl.OnReceiverHandler(SDKBuy));
+        PayControl.Instance.Pay(PayCode.ToString(), SDKBuy);
     }
     public void Buy2()
     {
         Time.timeScale = 0;
         PayCode = 4;
-        PayControl.Instance.Pay(PayCode.ToString(), new PayControl.OnReceiverHandler(SDKBuy));
+        PayControl.Instance.Pay(PayCode.ToString(), SDKBuy);
 
     }
 
@@ -265,10 +263,9 @@ public class Reward : UIDlg {
             GameWindow.Instance.TiLiNumber.text = TiLi.ToString();
             TiLiHave.text = TiLi.ToString();
             GameData.Instance.Save();
-            int TiLi2 = GameData.Instance.GetInt("TiLi", 0);
             if (!MainComing)
             {
-                if (TiLi2 > 0)
+                if (TiLi > 0)
                 {
                     Debug.LogError("换图标1...");
                     Back.sprite = Img1;

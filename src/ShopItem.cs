@@ -53,7 +53,7 @@ public class ShopItem : MonoBehaviour {
 
         TextName.text = ItemName;
 
-        TextPrice.text = Price + "";
+        TextPrice.text = Price;
 
         if (Icon != null && UIMount.Instance.D_ShopItemIcom.Count != 0 && UIMount.Instance.D_ShopItemIcom.ContainsKey(Icon))
             ImageIcon.sprite = UIMount.Instance.D_ShopItemIcom[Icon];

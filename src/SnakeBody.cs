@@ -19,7 +19,7 @@ public class SnakeBody : MonoBehaviour
     {
         if (laseBody)
         {
-            var angle = Vector3.SignedAngle(new Vector3(1, 0, 0), laseBody.transform.position - transform.position, Vector3.up);
+            var angle = Vector3.SignedAngle(Vector3.right, laseBody.transform.position - transform.position, Vector3.up);
             transform.rotation = Quaternion.Euler(0, angle + 45, 0);
         }
     }

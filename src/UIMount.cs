@@ -202,7 +202,7 @@ public class UIMount : MonoBehaviour
             if (Tishi.Instance != null)
             {
                 Tishi.Instance.Title.text = "恭喜您获得";
-                Tishi.Instance.info.text = TiLiNum2.ToString() + "能量";
+                Tishi.Instance.info.text = TiLiNum2 + "能量";
             }
             int TiLi = GameData.Instance.GetInt("TiLi", 0);
             TiLi = TiLi + TiLiNum2;
