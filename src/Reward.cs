@@ -197,10 +197,10 @@ public class Reward : UIDlg {
         Second = 0;
         Second2 = 0;
         zhuan = true;
-        float TimeRighty = Time1 / 4;
+        float quarterTime = Time1 / 4;
         for (int a = 0; a < TimeRight.Count; a++)
         {
-            TimeRight[a].text = (a * TimeRighty).ToString();
+            TimeRight[a].text = (a * quarterTime).ToString();
         }
     }
     public void Buy1()
